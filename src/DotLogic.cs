@@ -1,0 +1,79 @@
+using UnityEngine;
+
+public class DotLogic : MonoBehaviour
+{
+
+    public GameObject explode;
+
+    // Use this for initialization
+    void Start()
+    {
+        gameObject.GetComponent<Renderer>().material.color = UnityEngine.Random.ColorHSV(0f, 1f, 1f, 1f, 0.5f, 1f); //random colour booster/meteor
+    }
+
+    void OnMouseDown()
+    {
+        GameObject a = (GameObject)Instantiate(explode);
+        a.transform.position = transform.position;
+        int scoreMultiplierWrap = BackUI.scoreMultiplier;
+        BackUI.score += scoreMultiplierWrap;
+        BackUI.asteroidsDestroyed++;
+        // The live count must drop whenever an object goes, or the spawn cap in chooseToMakeDot
+        // stays filled.
+        DotGenerator.numberOfAsteroidsCreatedAtm--;
+        BackUI.asteroidsComboed++;
+        Destroy(gameObject);
+
+    }
+    void FixedUpdate()
+    {
+        // Every object checks this each physics step, so one active nuke clears the whole field
+        // and gives a point for each.
+        if (BackUI.nuke > 0)
+        {
+            GameObject nyukesplode = (GameObject)Instantiate(explode);
+            nyukesplode.transform.position = transform.position;
+            BackUI.score++;
+            BackUI.asteroidsDestroyed++;
+            Destroy(gameObject);
+            DotGenerator.numberOfAsteroidsCreatedAtm--;
+        }
+
+
+        // Game-over removal does not lower the live count.
+        if (BackUI.gameOver == true)
+        {
+            GameObject explodeDotOnGAmeOver = (GameObject)Instantiate(explode);
+            explodeDotOnGAmeOver.transform.position = transform.position;
+            Destroy(gameObject);
+        }
+
+        if (BackUI.gameOver == true)
+        {
+            Destroy(gameObject);
+        }
+
+        if (BackUI.freeze > 0) //slow the asteroids if they're frozen
+        {
+            // While frozen the drift towards the origin is about 0.025 per step, e.g. 0.045 at
+            // level 100.
+            gameObject.transform.position = Vector3.MoveTowards(transform.position, new Vector3(0, 0, 0), 0.025f + (0.0002f * BackUI.level));
+            gameObject.transform.Rotate(new Vector3(1f, 1f, 1f));
+        }
+        else if (!gameObject.GetComponent<Renderer>().isVisible) //speed up off screen asteroids
+        {
+
+            // Off-screen objects close in faster, e.g. 0.222 per step at level 100.
+            gameObject.transform.position = Vector3.MoveTowards(transform.position, new Vector3(0, 0, 0), 0.362f - (0.0014f * BackUI.level));
+            gameObject.transform.Rotate(new Vector3(3f, 3f, 3f));
+        }
+        else //the asteroids move quicker as the game progresses
+        {
+            gameObject.transform.position = Vector3.MoveTowards(transform.position, new Vector3(0, 0, 0), 0.062f+ (0.0002f * BackUI.level)); 
+
+            gameObject.transform.Rotate(new Vector3(3f, 3f, 3f));
+        }
+
+
+    }
+}
