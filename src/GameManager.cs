@@ -540,6 +540,9 @@ public class GameManager : MonoBehaviour
                     BackUI.level = 0;
                     BackUI.asteroidsDestroyed = 0;
                     BackUI.misses = 0;
+                    DotGenerator.numberOfAsteroidsCreatedAtm = 0;
+                    BackUI.scoreMultiplier = 1;
+                    BackUI.asteroidsComboed = 0;
 
                     if (GameObject.FindGameObjectWithTag("home") == null)
                     {
@@ -570,6 +573,9 @@ public class GameManager : MonoBehaviour
                     BackUI.level = 0;
                     BackUI.asteroidsDestroyed = 0;
                     BackUI.misses = 0;
+                    DotGenerator.numberOfAsteroidsCreatedAtm = 0;
+                    BackUI.scoreMultiplier = 1;
+                    BackUI.asteroidsComboed = 0;
 
                     if (GameObject.FindGameObjectWithTag("home") == null)
                     {
@@ -680,8 +686,7 @@ public class GameManager : MonoBehaviour
     }
     
     /// <summary>
-    /// Bands are checked in ascending order and the first match wins. Scores of 710 or more match
-    /// no band and keep the initial value.
+    /// Bands are checked in ascending order and the first match wins; 650 and above is "Top 1%".
     /// </summary>
     public string getRank(int score)
     {
@@ -727,7 +732,7 @@ public class GameManager : MonoBehaviour
         {
             rank = "Top 5%";
         }
-        else if (score < 710)
+        else
         {
             rank = "Top 1%";
         }
