@@ -17,6 +17,12 @@ public abstract class Play
 
     protected Play()
     {
+        Load();
+    }
+
+    /// <summary>Resets the game's statics and saved progress, then loads the scene afresh.</summary>
+    protected void Load()
+    {
         GameManager.gameStarted = GameManager.levelUp = false;
         GameManager.levelThresholds = new ArrayList();
         GameManager.currentLevel = GameManager.nextThreshold = GameManager.shopMessageTimer = 0;
@@ -50,17 +56,20 @@ public abstract class Play
         Check();
     }
 
+    /// <summary>Taps, then runs one more frame so that the screen shows what the tap did.</summary>
     protected void Tap(float x, float y)
     {
         Engine.Tap(x, y);
+        Engine.Frame();
         Check();
     }
 
-    /// <summary>The labels of the last frame, each outline folded into its last copy.</summary>
-    protected List<Drawn> Labels() => Engine.screen.Where((d, i) => d.kind == "label" &&
-        !(i + 1 < Engine.screen.Count && Engine.screen[i + 1].text == d.text)).ToList();
+    protected bool Shows(string text) => Engine.screen.Any(d => d.kind == "label" && d.text == text);
 
-    protected bool Shows(string text) => Labels().Any(d => d.text == text);
+    /// <summary>The colour of the label's last (coloured) copy.</summary>
+    protected static Color ColorOf(string text) => Engine.screen.Last(d => d.text == text).color;
+
+    protected bool Printed(string line) => printed.ToString().Contains(line + "\n");
 
     protected List<GameObject> Tagged(string tag) => Engine.objects.Where(o => o.tag == tag).ToList();
 
@@ -79,12 +88,32 @@ public abstract class Play
         Wait(6.7f);
     }
 
-    /// <summary>Taps the first asteroid where the camera shows it, once it is on screen.</summary>
+    /// <summary>The asteroid nearest the planet on screen above the power-up icons, whose taps don't count.</summary>
+    protected GameObject Nearest() => Tagged("dot").Where(a => a.GetComponent<Renderer>().isVisible && OnScreen(a.transform.position).y < 650)
+        .OrderBy(a => a.transform.position.magnitude).FirstOrDefault();
+
+    /// <summary>Taps the asteroid nearest the planet where the camera shows it, once one is on screen.</summary>
     protected void HitAsteroid()
     {
-        WaitFor(() => Tagged("dot").Any(a => a.GetComponent<Renderer>().isVisible), 10);
-        Vector2 at = OnScreen(Tagged("dot").First(a => a.GetComponent<Renderer>().isVisible).transform.position);
+        WaitFor(() => Nearest(), 10);
+        Vector2 at = OnScreen(Nearest().transform.position);
         Tap(at.x, at.y);
+    }
+
+    /// <summary>Taps every asteroid that shows, for the given seconds.</summary>
+    protected void KeepPlaying(float seconds)
+    {
+        for (int end = Engine.frame + (int)(seconds / Engine.Step); Engine.frame < end;)
+        {
+            if (Nearest())
+            {
+                HitAsteroid();
+            }
+            else
+            {
+                Wait(Engine.Step);
+            }
+        }
     }
 
     protected void WaitFor(Func<bool> condition, float seconds)
