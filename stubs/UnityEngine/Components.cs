@@ -2,7 +2,6 @@
 // Light, Camera, AudioSource and the Physics queries. No renderer and no physics engine: spheres,
 // velocities and a top-down orthographic camera, as shared/DESIGN.md describes.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -51,7 +50,7 @@ namespace UnityEngine
         /// <summary>Each renderer, copies included, gets a material of its own.</summary>
         public Material material => own ?? (own = new Material());
 
-        public bool isVisible => Camera.main && Camera.main.Sees(transform.position);
+        public bool isVisible => Camera.main is Camera eye && eye && eye.Sees(transform.position);
     }
 
     public class Light : Behaviour
@@ -96,14 +95,11 @@ namespace UnityEngine
 
     public static class Physics
     {
-        internal static IEnumerable<Collider> colliders =>
-            Engine.scene.Where(o => o.live).SelectMany(o => o.components.OfType<Collider>()).ToList();
-
         /// <summary>The nearest collider that the ray meets within maxDistance.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default(RaycastHit);
-            foreach (Collider c in colliders)
+            foreach (Collider c in Engine.Live<Collider>())
             {
                 Vector3 offset = ray.origin - c.transform.position;
                 float b = Vector3.Dot(offset, ray.direction);
@@ -126,7 +122,7 @@ namespace UnityEngine
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius) =>
-            colliders.Where(c => Vector3.Distance(c.transform.position, position) < c.worldRadius + radius).ToArray();
+            Engine.Live<Collider>().Where(c => Vector3.Distance(c.transform.position, position) < c.worldRadius + radius).ToArray();
     }
 
     public class AudioClip : Object

@@ -43,6 +43,9 @@ namespace UnityEngine
         /// <summary>The objects in the scene that are active and not yet destroyed.</summary>
         public static IEnumerable<GameObject> objects => scene.Where(o => o.live).ToList();
 
+        /// <summary>The components of type T on the live objects of the scene, in scene order.</summary>
+        internal static List<T> Live<T>() => scene.Where(o => o.live).SelectMany(o => o.components.OfType<T>()).ToList();
+
         /// <summary>Empties the scene and puts time, input and GUI back to their start.</summary>
         public static void Reset()
         {
@@ -215,12 +218,12 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Sends the message to the started behaviours, or Start to those not yet started; each call
-        /// begins with GUI color white and the identity matrix.
+        /// Sends the message to the started behaviours, or Start to those not yet started; each OnGUI
+        /// call begins with GUI color white and the identity matrix.
         /// </summary>
         static void SendAll(string message)
         {
-            foreach (MonoBehaviour b in scene.Where(o => o.live).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
+            foreach (MonoBehaviour b in Live<MonoBehaviour>())
             {
                 if (message == "Start")
                 {
@@ -228,8 +231,11 @@ namespace UnityEngine
                 }
                 else if (b.enabled && b.started && b.gameObject.live)
                 {
-                    GUI.color = Color.white;
-                    GUI.matrix = Matrix4x4.identity;
+                    if (message == "OnGUI")
+                    {
+                        GUI.color = Color.white;
+                        GUI.matrix = Matrix4x4.identity;
+                    }
                     Send(b, message);
                 }
             }
@@ -249,11 +255,11 @@ namespace UnityEngine
         /// <summary>Moves the rigidbodies, then tells both objects of each new collider overlap.</summary>
         static void PhysicsStep()
         {
-            foreach (Rigidbody body in scene.Where(o => o.live).SelectMany(o => o.components.OfType<Rigidbody>()))
+            foreach (Rigidbody body in Live<Rigidbody>())
             {
                 body.transform.position = body.transform.position + body.velocity * Step;
             }
-            List<Collider> all = Physics.colliders.Where(c => !Doomed(c.gameObject)).ToList();
+            List<Collider> all = Live<Collider>().Where(c => !Doomed(c.gameObject)).ToList();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             List<(Collider, Collider)> entered = new List<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
