@@ -1,5 +1,5 @@
-// Does Unity's part of loading the game's scene: every object, prefab and setting of the tables in
-// shared/DESIGN.md, with blank placeholders named after ResourceClass's fields for the art and sound.
+// Does Unity's part of loading the game's scene: every object, prefab and setting the scripts need,
+// with blank placeholders named after ResourceClass's fields for the art and sound.
 using System;
 using System.Linq;
 using System.Reflection;

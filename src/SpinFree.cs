@@ -15,7 +15,7 @@ public class SpinFree : MonoBehaviour {
     public bool clockwise = true;
 
     [HideInInspector]
-    public float direction = 0;
+    public float direction = 1;
 
     [HideInInspector]
     public float directionChangeSpeed = 2;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test for each job of shared/JOBS.md, through the scene the example builds.</summary>
+/// <summary>One short test for each job the game offers, through the scene the example builds.</summary>
 public class JobTests : Play
 {
     [Fact]
@@ -306,11 +306,11 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void HomePlanetSpinsAfterARunUp()
+    public void HomePlanetSpinsTenDegreesASecond()
     {
         Transform home = Tagged("home")[0].transform;
         Wait(1);
-        Assert.InRange(home.eulerAngles.y, 4.5f, 5.5f);
+        Assert.InRange(home.eulerAngles.y, 9.9f, 10.3f);
         float after = home.eulerAngles.y;
         Wait(1);
         Assert.InRange(home.eulerAngles.y - after, 9.9f, 10.3f);

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's built-in components and physics: colliders, Rigidbody, Renderer,
 // Light, Camera, AudioSource and the Physics queries. No renderer and no physics engine: spheres,
-// velocities and a top-down orthographic camera, as shared/DESIGN.md describes.
+// velocities and a top-down orthographic camera.
 using System;
 using System.Linq;
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's player: the scene and its prefabs, Instantiate and Destroy, the
-// frame loop in the order shared/DESIGN.md gives, script messages found by name, coroutines, and
-// the typed commands (wait, tap, key, show) that take the place of a player's input and screen.
+// frame loop (Start, FixedUpdate, physics, OnMouseDown, Update, coroutines, OnGUI, then destruction),
+// script messages found by name, and the typed commands (wait, tap, key, show) that take the place
+// of a player's input and screen.
 using System;
 using System.Collections;
 using System.Collections.Generic;
