@@ -40,12 +40,13 @@ public class DotLogic : MonoBehaviour
         }
 
 
-        // Game-over removal does not lower the live count.
+        // Game-over removal lowers the live count too.
         if (BackUI.gameOver == true)
         {
             GameObject explodeDotOnGAmeOver = (GameObject)Instantiate(explode);
             explodeDotOnGAmeOver.transform.position = transform.position;
             Destroy(gameObject);
+            DotGenerator.numberOfAsteroidsCreatedAtm--;
         }
 
         if (BackUI.gameOver == true)
@@ -63,8 +64,9 @@ public class DotLogic : MonoBehaviour
         else if (!gameObject.GetComponent<Renderer>().isVisible) //speed up off screen asteroids
         {
 
-            // Off-screen objects close in faster, e.g. 0.222 per step at level 100.
-            gameObject.transform.position = Vector3.MoveTowards(transform.position, new Vector3(0, 0, 0), 0.362f - (0.0014f * BackUI.level));
+            // Off-screen objects close in faster, e.g. 0.222 per step at level 100, and never slower
+            // than on screen.
+            gameObject.transform.position = Vector3.MoveTowards(transform.position, new Vector3(0, 0, 0), Mathf.Max(0.362f - (0.0014f * BackUI.level), 0.062f + (0.0002f * BackUI.level)));
             gameObject.transform.Rotate(new Vector3(3f, 3f, 3f));
         }
         else //the asteroids move quicker as the game progresses

@@ -78,6 +78,7 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
+        levelThresholds.Clear();
         levelThresholds.Add(150);
         instance = this;
         for (int i = 1; i < 100; i++)
@@ -393,7 +394,8 @@ public class GameManager : MonoBehaviour
 
                 
 
-                if (Input.GetMouseButtonDown(0))
+                // OnGUI runs for several events a frame; only the press itself answers a failed tap.
+                if (Event.current.type == EventType.MouseDown)
                 {
                     if (r.Contains(Event.current.mousePosition))
                     {
@@ -679,7 +681,7 @@ public class GameManager : MonoBehaviour
         do
         {
             yield return new WaitForSeconds(1f);
-            if (shopMessageTimer > 0)
+            if (shopMessageTimer > 0 && Convert.ToInt32(shopMessage[1]) == myMessageId)
                 shopMessageTimer--;
 
         } while (Convert.ToInt32(shopMessage[1]) == myMessageId && shopMessageTimer != 0);

@@ -56,6 +56,14 @@ public class JobTests : Play
         Wait(1);
         Assert.Equal(distance - 50 * 0.0622f, asteroid.transform.position.magnitude, 2);
         Assert.Single(Tagged("dot"));
+
+        // Past level 258 the off-screen step must still close in.
+        BackUI.score = 900;
+        WaitFor(() => Tagged("dot").Any(a => !a.GetComponent<Renderer>().isVisible), 1);
+        Transform far = Tagged("dot").First(a => !a.GetComponent<Renderer>().isVisible).transform;
+        distance = far.position.magnitude;
+        Wait(0.1f);
+        Assert.True(far.position.magnitude < distance);
     }
 
     [Fact]
@@ -156,6 +164,8 @@ public class JobTests : Play
         HitAsteroid();
         Tap(640, 100);
         WaitFor(() => BackUI.gameOver, 30);
+        Wait(0.02f);
+        Assert.Equal(0, DotGenerator.numberOfAsteroidsCreatedAtm);
         Assert.True(Printed("sound gameOver"));
         Assert.True(Shows("Game Over") && Shows("Global Rank: Bottom 10%"));
         Assert.Equal(new[] { 1, 5, 1, 1, 1 },
@@ -223,6 +233,12 @@ public class JobTests : Play
         Tap(640, 30);
         Assert.False(Shows("Statistics"));
         Assert.True(Shows("Start Game"));
+
+        // A scene reload keeps the static thresholds; the level must not change.
+        Scene.Load();
+        Wait(2);
+        Tap(640, 560);
+        Assert.True(Shows("Level: 3") && Shows("700xp/1350xp"));
     }
 
     [Fact]

@@ -44,14 +44,25 @@ namespace UnityEngine
         public GUIStyle textField = new GUIStyle();
     }
 
+    public enum EventType
+    {
+        MouseDown,
+        Repaint
+    }
+
     public class Event
     {
         public Vector2 mousePosition;
+        public EventType type;
 
-        /// <summary>The mouse in GUI points, divided by the scale of GUI.matrix.</summary>
+        /// <summary>
+        /// The mouse in GUI points, divided by the scale of GUI.matrix. OnGUI runs once a frame here, so
+        /// its one event is MouseDown in the frame of a press and Repaint otherwise.
+        /// </summary>
         public static Event current => new Event
         {
-            mousePosition = new Vector2(Input.guiMouse.x / GUI.matrix.scale.x, Input.guiMouse.y / GUI.matrix.scale.y)
+            mousePosition = new Vector2(Input.guiMouse.x / GUI.matrix.scale.x, Input.guiMouse.y / GUI.matrix.scale.y),
+            type = Input.GetMouseButtonDown(0) ? EventType.MouseDown : EventType.Repaint
         };
     }
 

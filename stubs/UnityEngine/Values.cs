@@ -205,6 +205,8 @@ namespace UnityEngine
         public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.AwayFromZero);
 
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
+
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public static class Random
