@@ -112,7 +112,7 @@ public class BackUI : MonoBehaviour
 		
 		Instantiate(ResourceClass.instance.explode);
 
-		GameObject shield = Instantiate(ResourceClass.instance.shield) as GameObject;
+		GameObject shield = Instantiate(ResourceClass.instance.shield);
 		
 		Destroy(shield);
 	}
@@ -674,7 +674,7 @@ public class BackUI : MonoBehaviour
 	public IEnumerator shieldTimer() {
 		    PlayerPrefs.SetInt("shield", PlayerPrefs.GetInt("shield") - 1);
 	    	shield = 6;
-	    	GameObject shieldObject = Instantiate(ResourceClass.instance.shield) as GameObject;
+	    	GameObject shieldObject = Instantiate(ResourceClass.instance.shield);
 
 	        for(int i = 0; i < 5; i++){
 	            shield -= 1;

@@ -75,7 +75,7 @@ public class BizGUIMaker : MonoBehaviour {
 
 		foreach(char c in stringToCheck)
 		{
-			int ascii = (int)c; 
+			int ascii = c; 
 
 			if((ascii > 96 && ascii < 123) || (ascii > 64 && ascii < 91) ){
 				result = true;

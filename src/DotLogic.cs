@@ -13,7 +13,7 @@ public class DotLogic : MonoBehaviour
 
     void OnMouseDown()
     {
-        GameObject a = (GameObject)Instantiate(explode);
+        GameObject a = Instantiate(explode);
         a.transform.position = transform.position;
         int scoreMultiplierWrap = BackUI.scoreMultiplier;
         BackUI.score += scoreMultiplierWrap;
@@ -31,7 +31,7 @@ public class DotLogic : MonoBehaviour
         // and gives a point for each.
         if (BackUI.nuke > 0)
         {
-            GameObject nyukesplode = (GameObject)Instantiate(explode);
+            GameObject nyukesplode = Instantiate(explode);
             nyukesplode.transform.position = transform.position;
             BackUI.score++;
             BackUI.asteroidsDestroyed++;
@@ -43,7 +43,7 @@ public class DotLogic : MonoBehaviour
         // Game-over removal lowers the live count too.
         if (BackUI.gameOver == true)
         {
-            GameObject explodeDotOnGAmeOver = (GameObject)Instantiate(explode);
+            GameObject explodeDotOnGAmeOver = Instantiate(explode);
             explodeDotOnGAmeOver.transform.position = transform.position;
             Destroy(gameObject);
             DotGenerator.numberOfAsteroidsCreatedAtm--;

@@ -244,8 +244,8 @@ public class GameManager : MonoBehaviour
         GUI.depth = -10;
         // Layout is written for a 1280x800 virtual screen and scaled by the GUI matrix, e.g. a
         // 1920x1200 screen gives a scale of 1.5.
-        scale.x = (float)Screen.width / 1280f; // calculate hor scale
-        scale.y = (float)Screen.height / 800f; // calculate vert scale
+        scale.x = Screen.width / 1280f; // calculate hor scale
+        scale.y = Screen.height / 800f; // calculate vert scale
         scale.z = 1f;
 
 
@@ -492,7 +492,7 @@ public class GameManager : MonoBehaviour
             BizGUIMaker.DrawOutlineThick(new Rect(415, 330, 450, 200), "Level: " + GameManager.currentLevel, Color.yellow, default(Color));
             GUI.DrawTexture(new Rect(415, 460, 450, 50), ResourceClass.instance.whiteBg);
             // The bar fills in proportion to xp over the next threshold.
-            GUI.DrawTexture(new Rect(415, 460, 450 * ((float)PlayerPrefs.GetInt("xp") / (float)nextThreshold), 50), ResourceClass.instance.xpBar);
+            GUI.DrawTexture(new Rect(415, 460, 450 * (PlayerPrefs.GetInt("xp") / (float)nextThreshold), 50), ResourceClass.instance.xpBar);
             GUI.DrawTexture(new Rect(415, 460, 450, 50), ResourceClass.instance.xpBarEmpty);
             BizGUIMaker.DrawOutlineThick(new Rect(415, 460, 450, 50), "" + PlayerPrefs.GetInt("xp") + "xp/" + nextThreshold + "xp", Color.white, default(Color));
 
@@ -503,7 +503,7 @@ public class GameManager : MonoBehaviour
             if (PlayerPrefs.GetInt("asteroidsDestroyed") > 0)
             {
                 BizGUIMaker.DrawOutlineThick(new Rect(415, 650, 450, 200),
-                    "Hit Accuracy: " + Mathf.RoundToInt((float)PlayerPrefs.GetInt("asteroidsDestroyed") / ((float)PlayerPrefs.GetInt("asteroidsDestroyed") + (float)PlayerPrefs.GetInt("misses")) * 100) + "%", Color.white, default(Color));
+                    "Hit Accuracy: " + Mathf.RoundToInt(PlayerPrefs.GetInt("asteroidsDestroyed") / ((float)PlayerPrefs.GetInt("asteroidsDestroyed") + PlayerPrefs.GetInt("misses")) * 100) + "%", Color.white, default(Color));
             }
 
             BizGUIMaker.DrawOutlineThick(new Rect(215, 490, 850, 200), "Global Rank: ", Color.yellow, default(Color));
