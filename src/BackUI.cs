@@ -548,11 +548,9 @@ public class BackUI : MonoBehaviour
 			    		if(hit.collider.gameObject.tag.Equals("dot")){
 
 			    //create a tuple of the click events - coordinates and what to display
-			    int multiplyBy = scoreMultiplier;
-
 			    message = new string[] {
 			    Event.current.mousePosition.x.ToString(), Event.current.mousePosition.y.ToString(),
-				"+" + multiplyBy,
+				"+" + scoreMultiplier,
 				DateTime.Now.AddSeconds(1).ToString()
 			    };
 
@@ -674,7 +672,7 @@ public class BackUI : MonoBehaviour
 	public IEnumerator shieldTimer() {
 		    PlayerPrefs.SetInt("shield", PlayerPrefs.GetInt("shield") - 1);
 	    	shield = 6;
-	    	GameObject shieldObject = Instantiate(ResourceClass.instance.shield);
+	    	Instantiate(ResourceClass.instance.shield);
 
 	        for(int i = 0; i < 5; i++){
 	            shield -= 1;

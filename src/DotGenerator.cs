@@ -93,7 +93,7 @@ public class DotGenerator : MonoBehaviour
         int numKeep = exNumbers.First();
 
         // as long as the last random number is in exNumbers, keep looking for a new one.
-        while (exNumbers.ToList().Contains(numKeep))
+        while (exNumbers.Contains(numKeep))
         {
             numKeep = rnd.Next(minN, maxN + 1);
         }

@@ -15,8 +15,7 @@ public class DotLogic : MonoBehaviour
     {
         GameObject a = Instantiate(explode);
         a.transform.position = transform.position;
-        int scoreMultiplierWrap = BackUI.scoreMultiplier;
-        BackUI.score += scoreMultiplierWrap;
+        BackUI.score += BackUI.scoreMultiplier;
         BackUI.asteroidsDestroyed++;
         // The live count must drop whenever an object goes, or the spawn cap in chooseToMakeDot
         // stays filled.
