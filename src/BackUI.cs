@@ -112,9 +112,9 @@ public class BackUI : MonoBehaviour
 		
 		Instantiate(ResourceClass.instance.explode);
 
-		GameObject shield = Instantiate(ResourceClass.instance.shield);
+		GameObject shieldObject = Instantiate(ResourceClass.instance.shield);
 		
-		Destroy(shield);
+		Destroy(shieldObject);
 	}
 	
 	/// <summary>

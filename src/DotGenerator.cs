@@ -43,14 +43,14 @@ public class DotGenerator : MonoBehaviour
             {
                 // The odds get better as level rises, e.g. level 100 gives 6 and a 1-in-7 chance
                 // per frame, and they stop at 1-in-2.
-                float luckLevelWrap = Mathf.RoundToInt(10f - (BackUI.level / 25f));
-                if (luckLevelWrap <= 1)
+                float luckLevel = Mathf.RoundToInt(10f - (BackUI.level / 25f));
+                if (luckLevel <= 1)
                 {
-                    luckLevelWrap = 1;
+                    luckLevel = 1;
                 }
-                int luckyRandomNumberWrap = rnd.Next(0, 1 + Mathf.RoundToInt(luckLevelWrap));
+                int luckyRandomNumber = rnd.Next(0, 1 + Mathf.RoundToInt(luckLevel));
                 // Score 0 skips the roll, so the opening object spawns at once.
-                if (luckyRandomNumberWrap == 1 || BackUI.score == 0)
+                if (luckyRandomNumber == 1 || BackUI.score == 0)
                 {
 
                     generateDot();
@@ -65,16 +65,16 @@ public class DotGenerator : MonoBehaviour
     {
 
         // Z is -10..9 because Random.Next's upper bound is exclusive.
-        int num = rnd.Next(-10, +10);
+        int z = rnd.Next(-10, +10);
         // X is drawn from -12..12 while skipping the -10..9 band kept in exclude, so it is only
         // ever -12, -11, 10, 11 or 12.
-        int num1 = RandomNumber(-12, +12, exclude);
-        int numero = rnd.Next(0, 8);
-        GameObject o;
-        // numero is 0..7, so asteroids must hold at least eight prefabs.
-        o = Instantiate<GameObject>(asteroids[numero]);
-        o.transform.position = new Vector3(num1, 0, num);
-        o.transform.eulerAngles = new Vector3(num1, num, num1);
+        int x = RandomNumber(-12, +12, exclude);
+        int prefabIndex = rnd.Next(0, 8);
+        GameObject asteroid;
+        // prefabIndex is 0..7, so asteroids must hold at least eight prefabs.
+        asteroid = Instantiate<GameObject>(asteroids[prefabIndex]);
+        asteroid.transform.position = new Vector3(x, 0, z);
+        asteroid.transform.eulerAngles = new Vector3(x, z, x);
         numberGenerated++;
         numberOfAsteroidsCreatedAtm++;
 

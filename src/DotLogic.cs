@@ -13,8 +13,8 @@ public class DotLogic : MonoBehaviour
 
     void OnMouseDown()
     {
-        GameObject a = Instantiate(explode);
-        a.transform.position = transform.position;
+        GameObject explosion = Instantiate(explode);
+        explosion.transform.position = transform.position;
         BackUI.score += BackUI.scoreMultiplier;
         BackUI.asteroidsDestroyed++;
         // The live count must drop whenever an object goes, or the spawn cap in chooseToMakeDot
@@ -30,8 +30,8 @@ public class DotLogic : MonoBehaviour
         // and gives a point for each.
         if (BackUI.nuke > 0)
         {
-            GameObject nyukesplode = Instantiate(explode);
-            nyukesplode.transform.position = transform.position;
+            GameObject nukeExplosion = Instantiate(explode);
+            nukeExplosion.transform.position = transform.position;
             BackUI.score++;
             BackUI.asteroidsDestroyed++;
             Destroy(gameObject);
@@ -42,8 +42,8 @@ public class DotLogic : MonoBehaviour
         // Game-over removal lowers the live count too.
         if (BackUI.gameOver == true)
         {
-            GameObject explodeDotOnGAmeOver = Instantiate(explode);
-            explodeDotOnGAmeOver.transform.position = transform.position;
+            GameObject gameOverExplosion = Instantiate(explode);
+            gameOverExplosion.transform.position = transform.position;
             Destroy(gameObject);
             DotGenerator.numberOfAsteroidsCreatedAtm--;
         }

@@ -269,12 +269,12 @@ public class GameManager : MonoBehaviour
             GUI.backgroundColor = new Color(0, 0, 0, 0);
             GUI.color = Color.white;
             GUI.DrawTexture(new Rect(340, 175, 600, 130), ResourceClass.instance.title);
-            Rect r = new Rect(400, 320, 600, 200);
+            Rect startRect = new Rect(400, 320, 600, 200);
             GUI.DrawTexture(new Rect(275, 390, 110, 60), ResourceClass.instance.startButton);
-            BizGUIMaker.DrawOutlineThick(r, "Start Game", Color.yellow, default(Color));
+            BizGUIMaker.DrawOutlineThick(startRect, "Start Game", Color.yellow, default(Color));
 
             // Buttons stay inactive until the splash logo has almost fully faded.
-            if (UtilityMethods.clickPressureButton(r) && alphaLogo < 0.12f)
+            if (UtilityMethods.clickPressureButton(startRect) && alphaLogo < 0.12f)
             {
                 ResourceClass.instance.source.PlayOneShot(ResourceClass.instance.select);
                 // The home planet object is removed when a game starts. The corner buttons create
@@ -286,20 +286,20 @@ public class GameManager : MonoBehaviour
 
             GUI.skin.label.fontSize = 70;
             GUI.DrawTexture(new Rect(240, 530, 60, 60), ResourceClass.instance.statsButton);
-            Rect r2 = new Rect(230, 460, 900, 200);
-            BizGUIMaker.DrawOutlineThick(r2, "View Statistics", Color.white, default(Color));
+            Rect statsRect = new Rect(230, 460, 900, 200);
+            BizGUIMaker.DrawOutlineThick(statsRect, "View Statistics", Color.white, default(Color));
 
-            if (UtilityMethods.clickPressureButton(r2) && alphaLogo < 0.12f)
+            if (UtilityMethods.clickPressureButton(statsRect) && alphaLogo < 0.12f)
             {
                 ResourceClass.instance.source.PlayOneShot(ResourceClass.instance.select);
                 showStats = true;
             }
 
-            Rect r3 = new Rect(220, 600, 900, 200);
+            Rect shopRect = new Rect(220, 600, 900, 200);
             GUI.DrawTexture(new Rect(310, 665, 70, 70), ResourceClass.instance.powerupButton);
-            BizGUIMaker.DrawOutlineThick(r3, "Power-Ups", Color.cyan, default(Color));
+            BizGUIMaker.DrawOutlineThick(shopRect, "Power-Ups", Color.cyan, default(Color));
 
-            if (UtilityMethods.clickPressureButton(r3) && alphaLogo < 0.12f)
+            if (UtilityMethods.clickPressureButton(shopRect) && alphaLogo < 0.12f)
             {
                 ResourceClass.instance.source.PlayOneShot(ResourceClass.instance.select);
                 showShop = true;
@@ -324,11 +324,11 @@ public class GameManager : MonoBehaviour
             GUI.skin.label.fontSize = 33;
 
 
-            Rect r = new Rect(495, 460, 290, 100);
-            Rect r2 = new Rect(495, 530, 290, 100);
-            BizGUIMaker.DrawOutlineThick(r, "Yeah, sure!", Color.cyan, default(Color));
-            BizGUIMaker.DrawOutlineThick(r2, "No thanks.", Color.white, default(Color));
-            if (UtilityMethods.clickPressureButton(r))
+            Rect rateRect = new Rect(495, 460, 290, 100);
+            Rect declineRect = new Rect(495, 530, 290, 100);
+            BizGUIMaker.DrawOutlineThick(rateRect, "Yeah, sure!", Color.cyan, default(Color));
+            BizGUIMaker.DrawOutlineThick(declineRect, "No thanks.", Color.white, default(Color));
+            if (UtilityMethods.clickPressureButton(rateRect))
             {
                 Application.OpenURL("https://play.google.com/store/apps/details?id=com.lanrebex.dots");
                 showRatingMessage = false;
@@ -338,7 +338,7 @@ public class GameManager : MonoBehaviour
                 PlayerPrefs.SetInt("rated", 1);
                 BackUI.showLossScreen = false;
             }
-            if (UtilityMethods.clickPressureButton(r2))
+            if (UtilityMethods.clickPressureButton(declineRect))
             {
                 showRatingMessage = false;
                 shownRateMessage = true;
@@ -355,15 +355,15 @@ public class GameManager : MonoBehaviour
             BizGUIMaker.DrawOutlineThick(new Rect(215, 30, 850, 200), "Power-Ups", Color.yellow, default(Color));
             GUI.skin.label.fontSize = 54;
 
-            Rect r2 = new Rect(490, -20, 300, 100);
-            BizGUIMaker.DrawOutlineThick(r2, "Home", Color.white, default(Color));
+            Rect homeRect = new Rect(490, -20, 300, 100);
+            BizGUIMaker.DrawOutlineThick(homeRect, "Home", Color.white, default(Color));
             int a = 0;
             foreach (Texture item in icons)
             {
                 // Cards are 305 units apart horizontally, with the first at x = 35.
-                Rect r = new Rect(35 + 305 * a, 180, 290, 450);
+                Rect cardRect = new Rect(35 + 305 * a, 180, 290, 450);
                 GUI.color = new Color(1, 1, 1, 0.8f);
-                GUI.DrawTexture(r, ResourceClass.instance.shopBackboard);
+                GUI.DrawTexture(cardRect, ResourceClass.instance.shopBackboard);
                 GUI.color = Color.white;
                 GUI.DrawTexture(new Rect(105 + 305 * a, 265, 140, 140), item);
 
@@ -397,7 +397,7 @@ public class GameManager : MonoBehaviour
                 // OnGUI runs for several events a frame; only the press itself answers a failed tap.
                 if (Event.current.type == EventType.MouseDown)
                 {
-                    if (r.Contains(Event.current.mousePosition))
+                    if (cardRect.Contains(Event.current.mousePosition))
                     {
                         if (PlayerPrefs.GetInt("coins") < costs[a] || GameManager.currentLevel < levelsRequired[a])
                         {
@@ -413,7 +413,7 @@ public class GameManager : MonoBehaviour
 
                 // Purchases need both enough coins and a high enough level. Failed taps are
                 // answered by the mouse-down branch above.
-                if (UtilityMethods.clickPressureButton(r) &&
+                if (UtilityMethods.clickPressureButton(cardRect) &&
                     PlayerPrefs.GetInt("coins") >= costs[a]
                     && GameManager.currentLevel >= levelsRequired[a])
                 {
@@ -445,7 +445,7 @@ public class GameManager : MonoBehaviour
                 GUI.color = Color.white;
                 a++;
             }
-            if (UtilityMethods.clickPressureButton(r2))
+            if (UtilityMethods.clickPressureButton(homeRect))
             {
                 ResourceClass.instance.source.PlayOneShot(ResourceClass.instance.select);
                 showShop = false;
@@ -483,8 +483,8 @@ public class GameManager : MonoBehaviour
             GUI.skin.label.fontSize = 102;
             BizGUIMaker.DrawOutlineThick(new Rect(215, 115, 850, 200), "Statistics", Color.yellow, default(Color));
             GUI.skin.label.fontSize = 54;
-            Rect r2 = new Rect(490, -20, 300, 100);
-            BizGUIMaker.DrawOutlineThick(r2, "Home", Color.white, default(Color));
+            Rect homeRect = new Rect(490, -20, 300, 100);
+            BizGUIMaker.DrawOutlineThick(homeRect, "Home", Color.white, default(Color));
             GUI.color = Color.white;
             GUI.skin.label.fontSize = 34;
 
@@ -511,7 +511,7 @@ public class GameManager : MonoBehaviour
 
             GUI.color = Color.white;
 
-            if (UtilityMethods.clickPressureButton(r2))
+            if (UtilityMethods.clickPressureButton(homeRect))
             {
                 ResourceClass.instance.source.PlayOneShot(ResourceClass.instance.select);
                 showStats = false;

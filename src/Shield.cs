@@ -28,8 +28,8 @@ public class Shield : MonoBehaviour {
         Debug.Log("collided"); 
         if (col.gameObject.tag.Equals("dot"))
         {
-            GameObject instantiation = Instantiate(ResourceClass.instance.explode); 
-            instantiation.transform.position = col.gameObject.transform.position; 
+            GameObject explosion = Instantiate(ResourceClass.instance.explode); 
+            explosion.transform.position = col.gameObject.transform.position; 
             Destroy(col.gameObject);
             // Keeps the generator's live asteroid count in step with the one removed here.
             DotGenerator.numberOfAsteroidsCreatedAtm--;
