@@ -57,20 +57,20 @@ public class DotLogic : MonoBehaviour
         {
             // While frozen the drift towards the origin is about 0.025 per step, e.g. 0.045 at
             // level 100.
-            gameObject.transform.position = Vector3.MoveTowards(transform.position, new Vector3(0, 0, 0), 0.025f + (0.0002f * BackUI.level));
-            gameObject.transform.Rotate(new Vector3(1f, 1f, 1f));
+            gameObject.transform.position = Vector3.MoveTowards(transform.position, Vector3.zero, 0.025f + (0.0002f * BackUI.level));
+            gameObject.transform.Rotate(Vector3.one);
         }
         else if (!gameObject.GetComponent<Renderer>().isVisible) //speed up off screen asteroids
         {
 
             // Off-screen objects close in faster, e.g. 0.222 per step at level 100, and never slower
             // than on screen.
-            gameObject.transform.position = Vector3.MoveTowards(transform.position, new Vector3(0, 0, 0), Mathf.Max(0.362f - (0.0014f * BackUI.level), 0.062f + (0.0002f * BackUI.level)));
+            gameObject.transform.position = Vector3.MoveTowards(transform.position, Vector3.zero, Mathf.Max(0.362f - (0.0014f * BackUI.level), 0.062f + (0.0002f * BackUI.level)));
             gameObject.transform.Rotate(new Vector3(3f, 3f, 3f));
         }
         else //the asteroids move quicker as the game progresses
         {
-            gameObject.transform.position = Vector3.MoveTowards(transform.position, new Vector3(0, 0, 0), 0.062f+ (0.0002f * BackUI.level)); 
+            gameObject.transform.position = Vector3.MoveTowards(transform.position, Vector3.zero, 0.062f+ (0.0002f * BackUI.level)); 
 
             gameObject.transform.Rotate(new Vector3(3f, 3f, 3f));
         }

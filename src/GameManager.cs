@@ -350,7 +350,7 @@ public class GameManager : MonoBehaviour
 
         if (showShop)
         {
-            GUI.color = new Color(1f, 1f, 1f, 1f);
+            GUI.color = Color.white;
             GUI.skin.label.fontSize = 80;
             BizGUIMaker.DrawOutlineThick(new Rect(215, 30, 850, 200), "Power-Ups", Color.yellow, default(Color));
             GUI.skin.label.fontSize = 54;
