@@ -8,7 +8,7 @@ public class JobTests : Play
     [Fact]
     public void LaunchFadesTheSplashThenTheHomeScreenAnswers()
     {
-        Wait(0.02f);
+        Wait(Engine.Step);
         Assert.True(Printed("sound companyLogoIntro"));
         Assert.Contains(Engine.screen, d => d.text == "arkLogo" && d.color.a == 1);
         Tap(640, 420);
@@ -88,7 +88,7 @@ public class JobTests : Play
     {
         StartGame();
         BackUI.asteroidsComboed = 11;
-        Wait(0.02f);
+        Wait(Engine.Step);
         Assert.Equal(2, BackUI.scoreMultiplier);
         Assert.True(Shows("Combo!") && Shows("x2") && Printed("sound levelUpSound"));
         HitAsteroid();
@@ -105,7 +105,7 @@ public class JobTests : Play
         Assert.Single(Tagged("shield"));
         Assert.True(Shows("Shield Used!"));
         WaitFor(() => BackUI.score == 2, 5);
-        Wait(0.02f);
+        Wait(Engine.Step);
         Assert.Empty(Tagged("shield"));
         Assert.Equal(1, BackUI.asteroidsDestroyed);
         Assert.False(BackUI.gameOver);
@@ -118,7 +118,7 @@ public class JobTests : Play
         PlayerPrefs.SetInt("mini", 1);
         StartGame();
         Tap(157, 745);
-        Wait(0.02f);
+        Wait(Engine.Step);
         GameObject planet = Tagged("planet")[0];
         Assert.Equal(0.01f, planet.transform.localScale.x);
         Assert.True(Shows("Shrink Used!"));
@@ -164,7 +164,7 @@ public class JobTests : Play
         HitAsteroid();
         Tap(640, 100);
         WaitFor(() => BackUI.gameOver, 30);
-        Wait(0.02f);
+        Wait(Engine.Step);
         Assert.Equal(0, DotGenerator.numberOfAsteroidsCreatedAtm);
         Assert.True(Printed("sound gameOver"));
         Assert.True(Shows("Game Over") && Shows("Global Rank: Bottom 10%"));
@@ -195,7 +195,7 @@ public class JobTests : Play
     [Fact]
     public void RewardedAdShowsAfterTheSecondGame()
     {
-        Wait(0.02f);
+        Wait(Engine.Step);
         Assert.True(Printed("ad load YOUR_REWARDED_AD_UNIT_ID"));
         BackUI.numberOfGamesPlayed = 1;
         StartGame();
@@ -308,16 +308,16 @@ public class JobTests : Play
     [Fact]
     public void ConsoleListsLogNewestFirstAndCutsItBack()
     {
-        Wait(0.02f);
+        Wait(Engine.Step);
         Debug.Log("first");
         Debug.Log("second");
-        Wait(0.02f);
+        Wait(Engine.Step);
         Assert.Equal("second\nfirst\n", Engine.screen.Single(d => d.kind == "textarea").text);
         for (int i = 0; i < 499; i++)
         {
             Debug.Log("123456789");
         }
-        Wait(0.02f);
+        Wait(Engine.Step);
         Assert.Equal(4000, Engine.screen.Single(d => d.kind == "textarea").text.Length);
     }
 

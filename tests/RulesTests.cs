@@ -8,7 +8,7 @@ public class RulesTests : Play
     [Fact]
     public void GetRankBandsRiseWithTheScore()
     {
-        Wait(0.02f);
+        Wait(Engine.Step);
         GameManager game = GameManager.instance;
         Assert.Equal(
             new[] { "Bottom 10%", "Bottom 10%", "Bottom 20%", "Bottom 40%", "Top 50%", "Top 10%", "Top 5%", "Top 1%", "Top 1%", "Top 1%" },
@@ -22,7 +22,7 @@ public class RulesTests : Play
         {
             Load();
             PlayerPrefs.SetInt("xp", xp);
-            Wait(0.02f);
+            Wait(Engine.Step);
             Assert.Equal((level, next), (GameManager.currentLevel, GameManager.nextThreshold));
         }
     }
@@ -34,7 +34,7 @@ public class RulesTests : Play
         foreach ((int combo, int multiplier) in new[] { (10, 1), (11, 2), (35, 2), (36, 3), (91, 4), (201, 5) })
         {
             BackUI.asteroidsComboed = combo;
-            Wait(0.02f);
+            Wait(Engine.Step);
             Assert.Equal(multiplier, BackUI.scoreMultiplier);
         }
         Wait(2.1f);
@@ -51,7 +51,7 @@ public class RulesTests : Play
         int most = 0;
         for (int i = 0; i < 100; i++)
         {
-            Wait(0.02f);
+            Wait(Engine.Step);
             most = System.Math.Max(most, Tagged("dot").Count);
         }
         Assert.Equal(4, most);
@@ -64,7 +64,7 @@ public class RulesTests : Play
         PlayerPrefs.SetInt("coins", 1000);
         PlayerPrefs.SetInt("nuke", 1);
         PlayerPrefs.SetInt("freeze", 2);
-        Wait(0.02f);
+        Wait(Engine.Step);
         Assert.Equal(1, PlayerPrefs.GetInt("shield"));
         Wait(2);
         Tap(670, 700);
