@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class SpinFree : MonoBehaviour {
     
-    [TooltipAttribute("Spin: Yes or No")]
+    [Tooltip("Spin: Yes or No")]
     public bool spin;
 
-    [TooltipAttribute("Spin the parent object instead of the object this script is attached to")]
+    [Tooltip("Spin the parent object instead of the object this script is attached to")]
     public bool spinParent;
 
     public float speed = 10;
