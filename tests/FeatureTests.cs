@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test for each job the game offers, through the scene the example builds.</summary>
-public class JobTests : Play
+/// <summary>One short test for each feature the game offers, through the scene the example builds.</summary>
+public class FeatureTests : Play
 {
     [Fact]
     public void LaunchFadesTheSplashThenTheHomeScreenAnswers()
