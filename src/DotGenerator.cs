@@ -43,12 +43,12 @@ public class DotGenerator : MonoBehaviour
             {
                 // The odds get better as level rises, e.g. level 100 gives 6 and a 1-in-7 chance
                 // per frame, and they stop at 1-in-2.
-                float luckLevel = Mathf.RoundToInt(10f - (BackUI.level / 25f));
+                int luckLevel = Mathf.RoundToInt(10f - (BackUI.level / 25f));
                 if (luckLevel <= 1)
                 {
                     luckLevel = 1;
                 }
-                int luckyRandomNumber = rnd.Next(0, 1 + Mathf.RoundToInt(luckLevel));
+                int luckyRandomNumber = rnd.Next(0, 1 + luckLevel);
                 // Score 0 skips the roll, so the opening object spawns at once.
                 if (luckyRandomNumber == 1 || BackUI.score == 0)
                 {
